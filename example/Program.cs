@@ -183,6 +183,11 @@ public static class Program
 			{
 				Console.WriteLine ("Cannot do \"" + line + "\": " + (e.InnerException ?? e).Message);
 			}
+			if (Engine.scene != lastScene)
+			{
+				// A new scene's scripts start on the frame after its load.
+				Engine.Frame ();
+			}
 			Report ();
 		}
 	}
@@ -193,9 +198,10 @@ public static class Program
 	/// </summary>
 	static void Click (string[] words)
 	{
-		string[] name = words[1].Split ('.');
-		Type type = typeof (GameController).Assembly.GetType (name[0]) ?? typeof (AdsManager).Assembly.GetType (name[0]);
-		MethodInfo method = type?.GetMethods ().FirstOrDefault (m => m.Name == name[name.Length - 1] && m.GetParameters ().Length == words.Length - 2);
+		int dot = words[1].LastIndexOf ('.');
+		string typeName = words[1].Substring (0, Math.Max (dot, 0));
+		Type type = typeof (GameController).Assembly.GetType (typeName) ?? typeof (AdsManager).Assembly.GetType (typeName);
+		MethodInfo method = type?.GetMethods ().FirstOrDefault (m => m.Name == words[1].Substring (dot + 1) && m.GetParameters ().Length == words.Length - 2);
 		object target = method == null || method.IsStatic ? null : GameObject.FindObjectOfType (type);
 		if (method == null || !method.IsStatic && target == null)
 		{

@@ -75,18 +75,17 @@ public static class Constants
     //============= Score Count ===================
 	public static int GetTotalScore()
 	{
-		// The score reads the same "TotalCash" key as cash.
-		int val =  PlayerPrefs.GetInt ("TotalCash", 0);
+		int val =  PlayerPrefs.GetInt ("TotalScore", 0);
 		return val;
 	}
 
 	public static void SetTotalScore(int val)
 	{
-		// The total is worked out but never saved.
 		int total = GetTotalScore () + val;
 		if (total <= 0) 
 		{
 			total = 0;
 		}
+		PlayerPrefs.SetInt ("TotalScore", total );
 	}
 }

@@ -12,6 +12,7 @@ public class LevelUIController : MonoBehaviour
 
 	void Start () 
 	{
+		unlockedLevels = Singleton<GameController>.Instance.GetUnlockLevels ();
 		StartCoroutine (InstantiateStages());
 		print ("uk : Level Selection");
 	}
@@ -33,7 +34,6 @@ public class LevelUIController : MonoBehaviour
 		{
 			 
 			// Levels below unlockedLevels get their lock overlay hidden and their button enabled.
-			// It is fixed at 1 here.
 			if (i < unlockedLevels)
 			{
 				stagesArray[i].SetActive (false);

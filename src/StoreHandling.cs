@@ -42,7 +42,7 @@ public class StoreHandling : MonoBehaviour
         Debug.Log("Total Cash Before Purchase==" + totalcash);
         // No balance check is made here, e.g. 500 - 150 leaves 350.
         totalcash = totalcash - needCash;
-        Constants.SetTotalCash(totalcash);
+        Constants.SetTotalCash(-needCash);
         // The key is built from the skin index, e.g. index 2 gives "SkinPurchased2", which
         // OkClicked reads back.
         string _key = "SkinPurchased" + _index;
@@ -98,7 +98,7 @@ public class StoreHandling : MonoBehaviour
         // Only rewards tagged "Cash", the type requested in WatchVideo, change the balance.
         if (_rewardAmountType == "Cash")
         {
-            Constants.SetTotalCash(Constants.GetTotalCash() + _valueOfReward);
+            Constants.SetTotalCash(_valueOfReward);
             // Refresh the top bar so it shows the new total.
             FindObjectOfType<TopBarUI>().TotalCashUI();
             RewardPopUp();

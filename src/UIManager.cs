@@ -62,7 +62,7 @@ public class UIManager : MonoBehaviour {
 		}
 
 
-		if (Input.GetKey(KeyCode.F))
+		if (Input.GetKeyDown(KeyCode.F))
 		{
 			FireBtn (true);
 		}
@@ -71,7 +71,7 @@ public class UIManager : MonoBehaviour {
 			FireBtn (false);
 		}
 
-		if (Input.GetKey (KeyCode.G))
+		if (Input.GetKeyDown (KeyCode.G))
 		{
 			MissileBtn ();
 		}

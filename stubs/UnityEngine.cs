@@ -33,7 +33,6 @@ namespace UnityEngine
 			}
 			GameObject g = (GameObject)o;
 			g.transform.SetParent (null);
-			Engine.roots.Remove (g);
 			foreach (GameObject d in Engine.Tree (g))
 			{
 				d.destroyed = true;
