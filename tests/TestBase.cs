@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -16,12 +15,17 @@ public class TestBase
 	public TestBase ()
 	{
 		Engine.Reset ();
-		Console.SetOut (output);
+		System.Console.SetOut (output);
 		Scenes.Start ();
 	}
 
 	protected int Printed (string text)
 	{
 		return output.ToString ().Split (text).Length - 1;
+	}
+
+	protected static T Find<T> () where T : Object
+	{
+		return Object.FindObjectOfType<T> ();
 	}
 }
