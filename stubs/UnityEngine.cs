@@ -33,6 +33,7 @@ namespace UnityEngine
 			}
 			GameObject g = (GameObject)o;
 			g.transform.SetParent (null);
+			Engine.roots.Remove (g);
 			foreach (GameObject d in Engine.Tree (g))
 			{
 				d.destroyed = true;
@@ -179,6 +180,10 @@ namespace UnityEngine
 			if (p != null)
 			{
 				p.children.Add (this);
+			}
+			else
+			{
+				Engine.roots.Add (gameObject);
 			}
 		}
 
