@@ -82,7 +82,7 @@ public class TopBarUI : MonoBehaviour {
 		{
 			Singleton<GameController>.Instance.soundController.ButtonClick ();
 		}
-		GameObject obj = Instantiate (popUp);
+		Instantiate (popUp);
 	}
 
 

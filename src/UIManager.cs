@@ -141,7 +141,7 @@ public class UIManager : MonoBehaviour {
 
 	public void CoinParticle()
 	{
-		GameObject obj = Instantiate (coin_particle) as GameObject;
+		GameObject obj = Instantiate (coin_particle);
 		obj.transform.SetParent (CoinEffectPos.transform, false);
 		Destroy (obj, 1f);
 	}
@@ -247,7 +247,7 @@ public class UIManager : MonoBehaviour {
 		Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
 		// Time is paused only after the fade; WaitForSeconds would stall at timeScale 0.
 		Time.timeScale = 0;
-		GameObject obj = Instantiate (objPrefab) as GameObject;
+		GameObject obj = Instantiate (objPrefab);
 		obj.transform.SetParent(UIParent.transform, false);
 	}
 
