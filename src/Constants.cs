@@ -8,23 +8,13 @@ public static class Constants
 
     public static bool isSoundOn()
     {
-        bool val = false;
         // A stored 0, or no key at all, means sound is on. So 0 is on and any other value is off.
-        if (PlayerPrefs.GetInt("sound", 0) == 0)
-            val = true;
-        else
-            val = false;
-        return val;
+        return PlayerPrefs.GetInt("sound", 0) == 0;
     }
 
     public static bool isMusicOn()
     {
-        bool val = false;
-        if (PlayerPrefs.GetInt("music", 0) == 0)
-            val = true;
-        else
-            val = false;
-        return val;
+        return PlayerPrefs.GetInt("music", 0) == 0;
     }
 
     public static void setMusic(int val)
@@ -39,8 +29,7 @@ public static class Constants
 	public static int GetTotalMissile()
 	{
 		// A player with no saved value starts with 3 missiles.
-		int val =  PlayerPrefs.GetInt ("TotalMissile", 3);
-		return val;
+		return PlayerPrefs.GetInt ("TotalMissile", 3);
 	}
 	//============= Missile Count ===================
 	public static void SetTotalMissile(int val)
@@ -58,8 +47,7 @@ public static class Constants
     //============= Cash Count ===================
 	public static int GetTotalCash()
 	{
-		int val =  PlayerPrefs.GetInt ("TotalCash", 0);
-		return val;
+		return PlayerPrefs.GetInt ("TotalCash", 0);
 	}
 
 	public static void SetTotalCash(int val)
@@ -75,8 +63,7 @@ public static class Constants
     //============= Score Count ===================
 	public static int GetTotalScore()
 	{
-		int val =  PlayerPrefs.GetInt ("TotalScore", 0);
-		return val;
+		return PlayerPrefs.GetInt ("TotalScore", 0);
 	}
 
 	public static void SetTotalScore(int val)

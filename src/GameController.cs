@@ -27,8 +27,7 @@ public class GameController : Singleton<GameController> {
 	{
 		// The key is the mission number plus "_", for example "2_"; one level is unlocked by
 		// default.
-		int val = PlayerPrefs.GetInt (SelectedMission + "_", 1);
-		return val;
+		return PlayerPrefs.GetInt (SelectedMission + "_", 1);
 	}
 
 	public void SetUnlockLevels()

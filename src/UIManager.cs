@@ -133,8 +133,7 @@ public class UIManager : MonoBehaviour {
 
 	void MissileCountUI()
 	{
-		int val = Constants.GetTotalMissile ();
-		missileCount_txt.text = val.ToString();
+		missileCount_txt.text = Constants.GetTotalMissile ().ToString();
 	}
 
 
