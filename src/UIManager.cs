@@ -34,7 +34,7 @@ public class UIManager : MonoBehaviour {
 
 	public Text EndingMsg_txt;
 
-	bool MotionBlurStatus = true;
+	bool isRefreshReady = true;
 
 	WeaponLauncher[] playerWeaponLauncher;
 	bool isFire;
@@ -106,17 +106,17 @@ public class UIManager : MonoBehaviour {
 	public void RefreshBtn()
 	{
 		// Ignores repeat presses for one second until Delay runs.
-		if (MotionBlurStatus)
+		if (isRefreshReady)
 		{
 			playerController.RefreshClicked ();
-			MotionBlurStatus = false;
+			isRefreshReady = false;
 			Invoke ("Delay", 1f);
 		}
 	}
 
 	void Delay()
 	{
-		MotionBlurStatus = true;
+		isRefreshReady = true;
 	}
 
 	public void MissileBtn()
