@@ -152,8 +152,8 @@ public class MainMenuUiController : MonoBehaviour
 		case 7:
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-			float fadeTime3 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
-			yield return new WaitForSeconds(fadeTime3);
+			float exitFadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+			yield return new WaitForSeconds(exitFadeTime);
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
 			ExitUI.SetActive (true);
 			if (AdsManager.Instance)
@@ -164,8 +164,8 @@ public class MainMenuUiController : MonoBehaviour
 		case 8:
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-			float fadeTime4 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
-			yield return new WaitForSeconds(fadeTime4);
+			float settingsFadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+			yield return new WaitForSeconds(settingsFadeTime);
 			Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
 			if (AdsManager.Instance)
 			{
