@@ -7,11 +7,11 @@ public class CarControlSettings : MonoBehaviour {
 
 	public RCCCarControllerV2 carControllerObj;
 
-	UIManager uiManger;
+	UIManager uiManager;
 	// Use this for initialization
 	void Start () 
 	{
-		uiManger = FindObjectOfType<UIManager> ();
+		uiManager = FindObjectOfType<UIManager> ();
 	}
 
 
